@@ -84,7 +84,7 @@ namespace WindowsFormsApp1
             this.chkAlbumFolders.Checked = Convert.ToBoolean(key1.GetValue("chkAlbumFolders").ToString());
             
             if (key1.GetValue("clearAtRunStart") == null)
-                key1.SetValue("clearAtRunStart", true, RegistryValueKind.String);
+                key1.SetValue("clearAtRunStart", "True", RegistryValueKind.String);
             clearAtRunStartToolStripMenuItem.Checked = Convert.ToBoolean(key1.GetValue("clearAtRunStart").ToString());
 
             SetTooltips();
