@@ -302,6 +302,7 @@ namespace WindowsFormsApp1 {
             this.chkIncludeLive.TabIndex = 16;
             this.chkIncludeLive.Text = "Include Video Containing Photo";
             this.chkIncludeLive.UseVisualStyleBackColor = true;
+            this.chkIncludeLive.CheckedChanged += new System.EventHandler(this.chkIncludeLive_CheckedChanged);
             // 
             // label4
             // 

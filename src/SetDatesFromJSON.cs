@@ -73,7 +73,7 @@ namespace WindowsFormsApp1
             this.cmdOutputFolder.Enabled = !this.chkInPlace.Checked;
             this.chkAlbumFolders.Enabled = !this.chkInPlace.Checked;
 
-            if (key1.GetValue("chkIncludeLive") == null)
+            if (key1.GetValue("IncludeLive") == null)
                 key1.SetValue("IncludeLive", "False", RegistryValueKind.String);
             this.chkIncludeLive.Checked = Convert.ToBoolean(key1.GetValue("IncludeLive").ToString());
             if (key1.GetValue("chkCopyPeople") == null)
@@ -1025,6 +1025,11 @@ namespace WindowsFormsApp1
             Process.Start("https://www.contact.example/index.php/contact/");
         }
 
+        private void chkIncludeLive_CheckedChanged(object sender, EventArgs e)
+        {
+            key1.SetValue("IncludeLive", this.chkIncludeLive.Checked.ToString(), RegistryValueKind.String);
+        }
+
         private void chkCopyPeople_CheckedChanged(object sender, EventArgs e)
         {
             key1.SetValue("chkCopyPeople", this.chkCopyPeople.Checked.ToString(), RegistryValueKind.String);
@@ -1190,7 +1195,7 @@ namespace WindowsFormsApp1
                             sLast5 = sFile.Substring(0, sFile.Length - 27);
                         if (!(File.Exists(sLast5)) && sLast5.Length < 51)
                         {
-                            File.Delete(sLast5);
+                            File.Delete(sFile);
                         }
                         if (iC % 10 == 0)
                         {
