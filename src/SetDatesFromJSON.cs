@@ -640,9 +640,12 @@ namespace WindowsFormsApp1
 
                                 sDescription = JsonConvert.SerializeObject(JSONSource["description"]);
                                 // A missing description serialises as "null", and an empty or
-                                // blank one as quotes only. In both cases no Title is written.
+                                // blank one as quotes only. In both cases no Title is written;
+                                // otherwise the JSON quotes are removed as for the title.
                                 if (sDescription == "null" || sDescription.Replace(" ", "") == "\"\"")
                                     sDescription = "";
+                                else
+                                    sDescription = sDescription.Substring(1, sDescription.Length - 2);
 
                                 if (JSONSource["people"] != null)
                                 {
@@ -1110,11 +1113,11 @@ namespace WindowsFormsApp1
                 DateTime startTime = DateTime.Now;
                 cmdStop.Enabled = true;
                     string sDest = "";
-                    // The trailing backslash makes the prefix test match whole folder names only.
+                    // The trailing separator makes the prefix test match whole folder names only.
                     // With base "C:\X\Takeout\", a resolved "C:\X\Takeout2\a.jpg" fails the test.
                     string sBaseDir = System.IO.Path.GetFullPath(this.txtInputFolder.Text);
-                    if (!sBaseDir.EndsWith("\\"))
-                        sBaseDir += "\\";
+                    if (!sBaseDir.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+                        sBaseDir += System.IO.Path.DirectorySeparatorChar;
                     foreach (var item in files)
                 {
                         LogMessageToFile("Processing Zip file " + item);

@@ -30,11 +30,28 @@ namespace ProcessTakeout.Tests
 
         protected string Log => File.ReadAllText(Root + "/ProcessTakeout Log.txt");
 
-        protected static void Photo(string path, int size = 8)
+        protected static byte[] Jpeg(int size = 8)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (Bitmap bitmap = new Bitmap(size, size))
-                bitmap.Save(path, ImageFormat.Jpeg);
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Jpeg);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>Writes the files, given as pairs of path (under Root) and content.</summary>
+        protected void Files(params (string path, object content)[] files)
+        {
+            foreach (var file in files)
+            {
+                string path = Root + "/" + file.path;
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                if (file.content is string)
+                    File.WriteAllText(path, (string)file.content);
+                else
+                    File.WriteAllBytes(path, (byte[])file.content);
+            }
         }
 
         protected static string Sidecar(string title, DateTime takenUtc, string more = "")
@@ -82,7 +99,7 @@ namespace ProcessTakeout.Tests
                 string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 Messages.Add(box.Text + ": " + text);
                 List<Button> buttons = box.Controls.OfType<Button>().ToList();
-                string answer = buttons.Count == 1 ? buttons[0].Text : answers.Dequeue();
+                string answer = buttons.Count == 1 ? buttons[0].Text : answers.Count > 0 ? answers.Dequeue() : "No";
                 buttons.First(b => b.Text == answer).PerformClick();
             }
         }
