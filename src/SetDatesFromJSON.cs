@@ -1354,7 +1354,7 @@ namespace WindowsFormsApp1
 
         private void txtOutputFolder_TextChanged(object sender, EventArgs e)
         {
-
+            key1.SetValue("OutputFolder", this.txtOutputFolder.Text, RegistryValueKind.String);
         }
 
         /// <summary>

@@ -102,12 +102,19 @@ namespace ProcessTakeout.Tests
             ExifTool("-overwrite_original", "-CreateDate=2018:03:04 05:06:07", Root + "/in/a.jpg");
             DateTime before = File.GetLastWriteTime(Root + "/in/b.mp3");
             // GetCreatedDate runs ExifTool.exe from the entry assembly's folder: here the test host's.
-            File.Copy(Path.GetDirectoryName(typeof(ProcessingTests).Assembly.Location) + "/ExifTool.exe",
-                Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/ExifTool.exe", true);
-            using (TakeoutWindow window = new TakeoutWindow())
+            string exifTool = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/ExifTool.exe";
+            File.Copy(Path.GetDirectoryName(typeof(ProcessingTests).Assembly.Location) + "/ExifTool.exe", exifTool, true);
+            try
             {
-                window.Set("txtInputFolder", Root + "/in").Click("cmdProcessFromFolder_Click", "Yes");
-                Assert.StartsWith("No JSON Files in selected directory", window.Messages.Single());
+                using (TakeoutWindow window = new TakeoutWindow())
+                {
+                    window.Set("txtInputFolder", Root + "/in").Click("cmdProcessFromFolder_Click", "Yes");
+                    Assert.StartsWith("No JSON Files in selected directory", window.Messages.Single());
+                }
+            }
+            finally
+            {
+                File.Delete(exifTool);
             }
             Assert.Equal(new DateTime(2018, 3, 4, 5, 6, 7), File.GetLastWriteTime(Root + "/in/a.jpg"));
             Assert.Equal(before, File.GetLastWriteTime(Root + "/in/b.mp3"));

@@ -35,7 +35,7 @@ namespace ProcessTakeout.Tests
             using (TakeoutWindow window = new TakeoutWindow())
             {
                 window.Set("txtTakeoutZip", "/photos").Set("txtInclude", "2019").Set("chkExclude", true)
-                    .Set("chkInclude", true).Set("chkInPlace", false).Set("chkIncludeLive", true)
+                    .Set("chkInclude", true).Set("chkInPlace", false).Set("txtOutputFolder", "/sorted").Set("chkIncludeLive", true)
                     .Set("chkCopyPeople", true).Set("chkAlbumFolders", true);
                 Assert.False(window.Get<CheckBox>("chkExclude").Checked);
                 window.Get<ToolStripMenuItem>("clearAtRunStartToolStripMenuItem").PerformClick();
@@ -44,6 +44,7 @@ namespace ProcessTakeout.Tests
             {
                 Assert.Equal("/photos\\Takeout", window.Get<TextBox>("txtInputFolder").Text);
                 Assert.Equal("2019", window.Get<TextBox>("txtInclude").Text);
+                Assert.Equal("/sorted", window.Get<TextBox>("txtOutputFolder").Text);
                 Assert.True(window.Get<CheckBox>("chkInclude").Checked);
                 Assert.False(window.Get<CheckBox>("chkExclude").Checked);
                 Assert.False(window.Get<CheckBox>("chkInPlace").Checked);
