@@ -53,7 +53,6 @@ namespace Microsoft.WindowsAPICodePack.Shell
         readonly string file;
         readonly string tag;
         readonly Func<T, string[]> entries;
-        T value;
 
         public ShellProperty(string file, string tag, Func<T, string[]> entries)
         {
@@ -67,7 +66,6 @@ namespace Microsoft.WindowsAPICodePack.Shell
 
         public T Value
         {
-            get { return value; }
             set
             {
                 // The arguments go through exiftool's standard input, one a line, so that names
@@ -92,7 +90,6 @@ namespace Microsoft.WindowsAPICodePack.Shell
                     if (process.ExitCode != 0)
                         throw new InvalidOperationException("exiftool: " + error.Trim());
                 }
-                this.value = value;
             }
         }
     }
