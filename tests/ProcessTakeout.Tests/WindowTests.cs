@@ -28,7 +28,7 @@ namespace ProcessTakeout.Tests
                 Assert.True(window.Get<ToolStripMenuItem>("clearAtRunStartToolStripMenuItem").Checked);
             }
         }
-    
+
         [Fact]
         public void Settings_PersistAcrossStarts()
         {
