@@ -351,12 +351,12 @@ namespace WindowsFormsApp1
 
                 process.WaitForExit();
 
-                // Waits until no process named ExifTool is running at all, including ones this
-                // call did not start.
-                while (System.Diagnostics.Process.GetProcessesByName("ExifTool").GetUpperBound(0) > -1)
+                // Waits until the ExifTool process this call started has ended.
+                while (!process.HasExited)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
+                process.Dispose();
                 if (sStdErr == "")
                 {
                     Cursor.Current = Cursors.Default;
@@ -424,6 +424,7 @@ namespace WindowsFormsApp1
                 iN++;
                 lblStatus.Text = "Setting mod date for file " + iN.ToString() + " of " + files.Count().ToString();
                 lblStatus.Refresh();
+                Application.DoEvents();
                 DateTime dt =  GetCreatedDate(item);
                 if (dt != DateTime.MinValue)
                 {
@@ -432,6 +433,8 @@ namespace WindowsFormsApp1
 
             }
             cmdStop.Enabled = false;
+            // Cleared so the next run is not stopped at once.
+            bStop = false;
             Cursor.Current = Cursors.Default;
             lblStatus.Text = "Finished setting mod dates for " + files.Count().ToString() +" files";
         }
@@ -469,7 +472,7 @@ namespace WindowsFormsApp1
 
                 cmdStop.Enabled = true;
                 // Entries are split on "|". An entry holding "<" or ">" is a date filter, and the
-                // text after the symbol is parsed with DateTime.Parse under the current culture.
+                // text after the symbol is parsed by ParseFilterDate under the current culture.
                 string[] saExclude = this.txtExclude.Text.Split('|');
                 // These far-off defaults are used only when the matching Supplied flag is set.
                 DateTime dtExclBefore = DateTime.Now.AddYears(-200);
@@ -485,14 +488,16 @@ namespace WindowsFormsApp1
                     {
                         var parts2 = s.Split('<');
                         string sDat = parts2[1];
-                        dtExclBefore = DateTime.Parse(sDat);
+                        if (!ParseFilterDate(sDat, "Exclude", out dtExclBefore))
+                            return;
                         bBeforeSupplied = true;
                     }
                     if (s.Contains(">"))
                     {
                         var parts2 = s.Split('>');
                         string sDat = parts2[1];
-                        dtExclAfter = DateTime.Parse(sDat);
+                        if (!ParseFilterDate(sDat, "Exclude", out dtExclAfter))
+                            return;
                         bAfterSupplied = true;
                     }
                     // Only one direction is allowed across all entries. A repeated "<" keeps the
@@ -517,14 +522,16 @@ namespace WindowsFormsApp1
                     {
                         var parts2 = s.Split('<');
                         string sDat = parts2[1];
-                        dtInclBefore = DateTime.Parse(sDat);
+                        if (!ParseFilterDate(sDat, "Include", out dtInclBefore))
+                            return;
                         bBeforeSuppliedIncl = true;
                     }
                     if (s.Contains(">"))
                     {
                         var parts2 = s.Split('>');
                         string sDat = parts2[1];
-                        dtInclAfter = DateTime.Parse(sDat);
+                        if (!ParseFilterDate(sDat, "Include", out dtInclAfter))
+                            return;
                         bAfterSuppliedIncl = true;
                     }
                     if (bAfterSuppliedIncl && bBeforeSuppliedIncl)
@@ -658,8 +665,10 @@ namespace WindowsFormsApp1
                                     {
                                         sCaptionTags = sCaptionTags + person.name + ";";
                                     }
-                                    // Removes the trailing ';' left by the loop.
-                                    sCaptionTags = sCaptionTags.Substring(0, sCaptionTags.Length - 1);
+                                    // Removes the trailing ';' left by the loop; an empty list
+                                    // leaves no tags.
+                                    if (people.Count > 0)
+                                        sCaptionTags = sCaptionTags.Substring(0, sCaptionTags.Length - 1);
                                 }
 
                                 // A missing photoTakenTime serialises as "null" and deserialises
@@ -782,19 +791,22 @@ namespace WindowsFormsApp1
                                             System.IO.File.SetLastWriteTime(sOldLiveMov + ".mp4", abc);
                                             if (!(this.chkInPlace.Checked))
                                             {
-                                                if (!System.IO.File.Exists(sNewFile1 + ".mp4"))
-                                                    System.IO.File.Copy(sOldLiveMov + ".mp4", sNewFile1 + ".mp4");
+                                                // The video gets its own target name, so sNewFile1
+                                                // stays the image's for the tags and title below.
+                                                string sNewMov = sNewFile1 + ".mp4";
+                                                if (!System.IO.File.Exists(sNewMov))
+                                                    System.IO.File.Copy(sOldLiveMov + ".mp4", sNewMov);
                                                 else
                                                 {
-                                                    long len1 = GetFileSize(sNewFile1 + ".mp4");
-                                                    long len2 = GetFileSize(sOldFile + ".mp4");
+                                                    long len1 = GetFileSize(sNewMov);
+                                                    long len2 = GetFileSize(sOldLiveMov + ".mp4");
                                                     if (len1 == len2)
-                                                        System.IO.File.Delete(sNewFile1 + ".mp4");
+                                                        System.IO.File.Delete(sNewMov);
                                                     else
-                                                        sNewFile1 = getNextFileName(sNewFile1 + ".mp4");
-                                                    System.IO.File.Copy(sOldLiveMov + ".mp4", sNewFile1 + ".mp4");
+                                                        sNewMov = getNextFileName(sNewMov);
+                                                    System.IO.File.Copy(sOldLiveMov + ".mp4", sNewMov);
                                                 }
-                                                System.IO.File.SetLastWriteTime(sNewFile1 + ".mp4", abc);
+                                                System.IO.File.SetLastWriteTime(sNewMov, abc);
                                                 itemsCopied++;
                                             }
                                         }
@@ -873,6 +885,20 @@ namespace WindowsFormsApp1
                     }
                 }
             }
+        }
+        /// <summary>
+        /// Parses the date of an Exclude or Include date entry. Text that is not a date is
+        /// reported, the run's Stop button and cursor are reset, and false tells the caller to
+        /// return.
+        /// </summary>
+        private bool ParseFilterDate(string sDat, string sFilter, out DateTime dt)
+        {
+            if (DateTime.TryParse(sDat, out dt))
+                return true;
+            MessageBox.Show("Date " + sDat + " in " + sFilter + " string is not a valid date", "Bad " + sFilter + " string");
+            cmdStop.Enabled = false;
+            Cursor.Current = Cursors.Default;
+            return false;
         }
         /// <summary>
         /// Returns -1 when the folder is missing and 0 when only the file is missing, so a size
@@ -1150,6 +1176,9 @@ namespace WindowsFormsApp1
                                     lblStatus.Refresh();
                                     if (!(System.IO.Directory.Exists(sDestDir)))
                                         System.IO.Directory.CreateDirectory(sDestDir);
+                                    // A folder entry, whose name ends in "/", only needs its folder.
+                                    if (entry.Name == "")
+                                        continue;
                                     entry.ExtractToFile(sDest);
                                     iN++;
                                     Application.DoEvents();

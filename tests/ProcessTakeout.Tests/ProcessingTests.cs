@@ -27,7 +27,8 @@ namespace ProcessTakeout.Tests
         public void Process_ExtractsTheZipsThenDatesTheFiles()
         {
             Directory.CreateDirectory(Root + "/z");
-            Zip("z/takeout-1.zip", ("Takeout/Google Photos/Trip/IMG.jpg", Jpeg()),
+            // Zips may hold explicit folder entries, which only make their folder.
+            Zip("z/takeout-1.zip", ("Takeout/", ""), ("Takeout/Google Photos/Trip/", ""), ("Takeout/Google Photos/Trip/IMG.jpg", Jpeg()),
                 ("Takeout/Google Photos/Trip/IMG.jpg.json", Sidecar("IMG.jpg", May1)), ("../evil.txt", "x"));
             Zip("z/takeout-2.zip", ("Takeout/Google Photos/Trip/IMG2.jpg", Jpeg()),
                 ("Takeout/Google Photos/Trip/IMG2.jpg.json", Sidecar("IMG2.jpg", May1)), ("Takeout/gone.jpg.json", Sidecar("gone.jpg", May1)));
@@ -55,13 +56,15 @@ namespace ProcessTakeout.Tests
                 ("in/Google Photos/Trip/IMG.jpg.json", Sidecar("IMG.jpg", May1,
                     ", \"description\": \"Beach day\", \"people\": [{\"name\": \"Ann\"}, {\"name\": \"Bob\"}]")),
                 ("in/Google Photos/Trip/IMG2(1).jpg", Jpeg()),
-                ("in/Google Photos/Trip/IMG2.jpg(1).json", Sidecar("IMG2.jpg", May1.AddDays(1))),
-                ("out/Trip/IMG.jpg", Jpeg(32)));
+                ("in/Google Photos/Trip/IMG2.jpg(1).json", Sidecar("IMG2.jpg", May1.AddDays(1), ", \"people\": []")),
+                ("in/Google Photos/Trip/PXL_MP.jpg", Jpeg()), ("in/Google Photos/Trip/PXL_MP", "video"),
+                ("in/Google Photos/Trip/PXL_MP.jpg.json", Sidecar("PXL_MP.jpg", May1, ", \"description\": \"Waves\"")),
+                ("out/Trip/IMG.jpg", Jpeg(32)), ("out/Trip/PXL_MP.jpg.mp4", "older video"));
             using (TakeoutWindow window = new TakeoutWindow())
             {
                 window.Set("txtInputFolder", Root + "/in").Set("chkInPlace", false).Set("txtOutputFolder", Root + "/out")
-                    .Set("chkAlbumFolders", true).Set("chkCopyPeople", true).Click("cmdProcessFromFolder_Click");
-                Assert.StartsWith("Finished: Set Modified date for 2 files and copied them", window.Messages.Single());
+                    .Set("chkAlbumFolders", true).Set("chkCopyPeople", true).Set("chkIncludeLive", true).Click("cmdProcessFromFolder_Click");
+                Assert.StartsWith("Finished: Set Modified date for 4 files and copied them", window.Messages.Single());
             }
             // A different file of the same name was already there.
             string copy = Root + "/out/Trip/IMG(1).jpg";
@@ -69,6 +72,9 @@ namespace ProcessTakeout.Tests
             Assert.Equal("Ann, Bob", ExifTool("-s3", "-XMP-dc:Subject", copy));
             Assert.Equal("Beach day", ExifTool("-s3", "-XMP-dc:Title", copy));
             Assert.Equal(May1.AddDays(1), File.GetLastWriteTime(Root + "/out/Trip/IMG2(1).jpg"));
+            // A different video of the same name was there; the description still goes to the photo.
+            Assert.Equal("video", File.ReadAllText(Root + "/out/Trip/PXL_MP.jpg(1).mp4"));
+            Assert.Equal("Waves", ExifTool("-s3", "-XMP-dc:Title", Root + "/out/Trip/PXL_MP.jpg"));
         }
 
         [Fact]
@@ -139,6 +145,10 @@ namespace ProcessTakeout.Tests
 
                 window.Set("txtExclude", "<2019-01-01|>2020-01-01").Set("chkExclude", true).Click("cmdProcessFromFolder_Click", "Yes");
                 Assert.StartsWith("Bad Exclude string: Both < and >", window.Messages.Last());
+
+                window.Set("txtExclude", "<someday").Click("cmdProcessFromFolder_Click", "Yes");
+                Assert.Equal("Bad Exclude string: Date someday in Exclude string is not a valid date", window.Messages.Last());
+                Assert.False(window.Get<Button>("cmdStop").Enabled);
             }
         }
 
