@@ -673,17 +673,17 @@ namespace WindowsFormsApp1
 
                                 // A missing photoTakenTime serialises as "null" and deserialises
                                 // to null, which sends the file to the iNoDate count.
-                                string sTGphotoTakenTime = JsonConvert.SerializeObject(JSONSource["photoTakenTime"]);
-                                photoTakenTime pt = JsonConvert.DeserializeObject<photoTakenTime>(sTGphotoTakenTime);
+                                string sPhotoTakenTime = JsonConvert.SerializeObject(JSONSource["photoTakenTime"]);
+                                photoTakenTime pt = JsonConvert.DeserializeObject<photoTakenTime>(sPhotoTakenTime);
 
 
                                 if (pt != null)
                                 {
-                                    // timestamp counts seconds from the Unix epoch, so abc holds
+                                    // timestamp counts seconds from the Unix epoch, so dtTaken holds
                                     // the taken time in UTC.
-                                    DateTime abc = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                                    DateTime dtTaken = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
-                                    abc = abc.AddSeconds(pt.timestamp);
+                                    dtTaken = dtTaken.AddSeconds(pt.timestamp);
                                     string sGeoData = JsonConvert.SerializeObject(JSONSource["geoData"]);
                                     geoData geo = JsonConvert.DeserializeObject<geoData>(sGeoData);
                                     
@@ -702,8 +702,8 @@ namespace WindowsFormsApp1
                                             string sTZ = GeoTimeZone.TimeZoneLookup.GetTimeZone
                                                 (geo.latitude, geo.longitude).Result;
                                             TimeZoneInfo tzi = TZConvert.GetTimeZoneInfo(sTZ);
-                                            TimeSpan ts = tzi.GetUtcOffset(abc);
-                                            abc = abc.Add(ts);
+                                            TimeSpan ts = tzi.GetUtcOffset(dtTaken);
+                                            dtTaken = dtTaken.Add(ts);
                                         }
 
                                     }
@@ -711,13 +711,13 @@ namespace WindowsFormsApp1
                                     // skips files before d and ">d" skips files after d. Include
                                     // "<d" keeps only files at or before d, and ">d" keeps only
                                     // files at or after d.
-                                    if (bBeforeSupplied && abc < dtExclBefore && chkExclude.Checked)
+                                    if (bBeforeSupplied && dtTaken < dtExclBefore && chkExclude.Checked)
                                         bSkip = true;
-                                    if (bAfterSupplied && abc > dtExclAfter && chkExclude.Checked)
+                                    if (bAfterSupplied && dtTaken > dtExclAfter && chkExclude.Checked)
                                         bSkip = true;
-                                    if (bBeforeSuppliedIncl && abc > dtInclBefore && chkInclude.Checked)
+                                    if (bBeforeSuppliedIncl && dtTaken > dtInclBefore && chkInclude.Checked)
                                         bSkip = true;
-                                    if (bAfterSuppliedIncl && abc < dtInclAfter && chkInclude.Checked)
+                                    if (bAfterSuppliedIncl && dtTaken < dtInclAfter && chkInclude.Checked)
                                         bSkip = true;
 
                                     if (!bSkip)
@@ -779,7 +779,7 @@ namespace WindowsFormsApp1
 
                                         // When processing in place, this rewrites the date of the
                                         // extracted original itself.
-                                        System.IO.File.SetLastWriteTime(sNewFile1, abc);
+                                        System.IO.File.SetLastWriteTime(sNewFile1, dtTaken);
 
                                        
                                         if (sOldLiveMov != "" && System.IO.File.Exists(sOldLiveMov))
@@ -788,7 +788,7 @@ namespace WindowsFormsApp1
                                             // later run the extensionless path no longer exists,
                                             // so this branch is skipped.
                                             System.IO.File.Move(sOldLiveMov, sOldLiveMov + ".mp4");
-                                            System.IO.File.SetLastWriteTime(sOldLiveMov + ".mp4", abc);
+                                            System.IO.File.SetLastWriteTime(sOldLiveMov + ".mp4", dtTaken);
                                             if (!(this.chkInPlace.Checked))
                                             {
                                                 // The video gets its own target name, so sNewFile1
@@ -806,7 +806,7 @@ namespace WindowsFormsApp1
                                                         sNewMov = getNextFileName(sNewMov);
                                                     System.IO.File.Copy(sOldLiveMov + ".mp4", sNewMov);
                                                 }
-                                                System.IO.File.SetLastWriteTime(sNewMov, abc);
+                                                System.IO.File.SetLastWriteTime(sNewMov, dtTaken);
                                                 itemsCopied++;
                                             }
                                         }
@@ -836,7 +836,7 @@ namespace WindowsFormsApp1
                             // Keeps the text from "line" onwards, so "... in X.cs:line N" gives
                             // "line N". Without line info, IndexOf returns -1 and the whole trace
                             // is logged.
-                            string sStackTrace = ex.StackTrace.ToString();
+                            string sStackTrace = ex.StackTrace;
                             int pos = sStackTrace.IndexOf(":line");
                             string sLine = sStackTrace.Substring(pos + 1);
                             LogMessageToFile(ex.Message + " at " + sLine + " for JSON file " + sFile);
@@ -1222,10 +1222,10 @@ namespace WindowsFormsApp1
                         iC++;
                         // Drops the ".json" suffix, so "IMG_1.jpg.json" gives "IMG_1.jpg". Paths
                         // containing "supplemental" lose their last 27 characters instead.
-                        string sLast5 = sFile.Substring(0, sFile.Length - 5);
-                        if (sLast5.Contains("supplemental"))
-                            sLast5 = sFile.Substring(0, sFile.Length - 27);
-                        if (!(File.Exists(sLast5)) && sLast5.Length < 51)
+                        string sMediaFile = sFile.Substring(0, sFile.Length - 5);
+                        if (sMediaFile.Contains("supplemental"))
+                            sMediaFile = sFile.Substring(0, sFile.Length - 27);
+                        if (!(File.Exists(sMediaFile)) && sMediaFile.Length < 51)
                         {
                             File.Delete(sFile);
                         }
